@@ -6,16 +6,17 @@ namespace ChristmasDayOutlookAddin.Tests
 {
     public class CountdownTests
     {
-        static void AssertCountdown(RunningOutlook outlook, string left)
+        // The countdown, or else the greeting: which labels show, which tree image and which timer runs.
+        static void AssertShows(RunningOutlook outlook, bool countdown)
         {
-            Assert.Equal(left, outlook.Get<Label>("labelDaysTimeValues").Text);
-            Assert.True(outlook.Get<Label>("labelDaysTimeValues").Visible);
-            Assert.True(outlook.Get<Label>("labelLeft").Visible);
-            Assert.False(outlook.Get<Label>("labelGreetings").Visible);
-            Assert.Equal(255, ((Bitmap)outlook.Get<Panel>("panelTree").BackgroundImage).GetPixel(0, 0).A); // image 0
-            Assert.True(outlook.Get<Timer>("timerDays").Enabled);
+            Assert.Equal(countdown, outlook.Get<Label>("labelDaysTimeValues").Visible);
+            Assert.Equal(countdown, outlook.Get<Label>("labelLeft").Visible);
+            Assert.Equal(!countdown, outlook.Get<Label>("labelGreetings").Visible);
+            Assert.Equal(countdown ? 255 : 0, ((Bitmap)outlook.Get<Panel>("panelTree").BackgroundImage).GetPixel(0, 0).A); // image 0 : 1
+            Assert.Equal(countdown, outlook.Get<Timer>("timerDays").Enabled);
+            Assert.Equal(!countdown, outlook.Get<Timer>("timerPhrases").Enabled);
             Assert.Equal(1000, outlook.Get<Timer>("timerDays").Interval);
-            Assert.False(outlook.Get<Timer>("timerPhrases").Enabled);
+            Assert.Equal(60000, outlook.Get<Timer>("timerPhrases").Interval);
         }
 
         [Fact]
@@ -23,7 +24,8 @@ namespace ChristmasDayOutlookAddin.Tests
         {
             using (var outlook = new RunningOutlook("2026-12-10 12:00:00"))
             {
-                AssertCountdown(outlook, "14 days, 12 hours, 1 minute");
+                AssertShows(outlook, countdown: true);
+                Assert.Equal("14 days, 12 hours, 1 minute", outlook.Get<Label>("labelDaysTimeValues").Text);
                 Assert.Equal("left until Christmas", outlook.Get<Label>("labelLeft").Text);
             }
         }
@@ -38,7 +40,10 @@ namespace ChristmasDayOutlookAddin.Tests
         public void CountdownRules(string now, string left)
         {
             using (var outlook = new RunningOutlook(now))
-                AssertCountdown(outlook, left);
+            {
+                AssertShows(outlook, countdown: true);
+                Assert.Equal(left, outlook.Get<Label>("labelDaysTimeValues").Text);
+            }
         }
 
         [Theory]
@@ -50,14 +55,8 @@ namespace ChristmasDayOutlookAddin.Tests
         {
             using (var outlook = new RunningOutlook(now))
             {
+                AssertShows(outlook, countdown: false);
                 Assert.Equal("Merry Christmas and Happy New Year!", outlook.Get<Label>("labelGreetings").Text);
-                Assert.True(outlook.Get<Label>("labelGreetings").Visible);
-                Assert.False(outlook.Get<Label>("labelDaysTimeValues").Visible);
-                Assert.False(outlook.Get<Label>("labelLeft").Visible);
-                Assert.Equal(0, ((Bitmap)outlook.Get<Panel>("panelTree").BackgroundImage).GetPixel(0, 0).A); // image 1
-                Assert.True(outlook.Get<Timer>("timerPhrases").Enabled);
-                Assert.Equal(60000, outlook.Get<Timer>("timerPhrases").Interval);
-                Assert.False(outlook.Get<Timer>("timerDays").Enabled);
             }
         }
 
